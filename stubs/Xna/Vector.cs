@@ -35,7 +35,6 @@ namespace Microsoft.Xna.Framework
         public static float Distance(Vector3 a, Vector3 b) => SN.Vector3.Distance(a.Num, b.Num);
         public static Vector3 Transform(Vector3 v, Matrix m) => Of(SN.Vector3.Transform(v.Num, m.Num));
         public static Vector3 TransformNormal(Vector3 v, Matrix m) => Of(SN.Vector3.TransformNormal(v.Num, m.Num));
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => Of(SN.Vector3.Lerp(a.Num, b.Num, t));
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z);

@@ -6,16 +6,13 @@ namespace Microsoft.Xna.Framework.Graphics
     public struct Viewport
     {
         public int X, Y, Width, Height;
-        public float MinDepth;
-        float maxDepthBelow1; // so that a default Viewport has MaxDepth 1
-        public float MaxDepth { get => 1 - maxDepthBelow1; set => maxDepthBelow1 = 1 - value; }
 
         // Screen point (pixels from top-left, depth 0 = near, 1 = far) back to world space.
         public Vector3 Unproject(Vector3 source, Matrix projection, Matrix view, Matrix world)
         {
             SN.Matrix4x4.Invert((world * view * projection).Num, out var inv);
             var ndc = new SN.Vector4((source.X - X) / Width * 2 - 1, 1 - (source.Y - Y) / Height * 2,
-                (source.Z - MinDepth) / (MaxDepth - MinDepth), 1);
+                source.Z, 1);
             var p = SN.Vector4.Transform(ndc, inv);
             return new Vector3(p.X / p.W, p.Y / p.W, p.Z / p.W);
         }

@@ -39,8 +39,9 @@ namespace ExBall43.Tests
                 Click(dialog, "button読込");
                 game.Frames(200);
                 Assert.NotEqual(h, game.m_地形.ビル[n].m_h);
-                game.Frames(201);
+                game.Frames(202);
                 Assert.Equal(h, game.m_地形.ビル[n].m_h);
+                Assert.Contains("decide13", game.Cues());
             }
             File.Delete(file);
         }
