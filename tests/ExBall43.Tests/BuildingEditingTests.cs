@@ -23,6 +23,13 @@ namespace ExBall43.Tests
                 game.Press(Keys.Left);
                 Assert.Equal(h + 4f, b.m_h);
                 Assert.Equal(floors + 1, b.m_階数);
+                game.Press(Keys.Right);
+                Assert.Equal(floors, b.m_階数);
+
+                // Wall textures run 1 to 8 and wrap: the starting 7 goes to 8, then 1.
+                game.Press(Keys.C);
+                game.Press(Keys.C);
+                Assert.Equal(1, b.m_外壁テクスチャNo);
 
                 // W moves it toward its neighbour, 64 away: the 56 wide buildings then overlap.
                 Assert.DoesNotContain("ビルが重なっています。", game.Screen());
