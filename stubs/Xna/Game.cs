@@ -85,7 +85,11 @@ namespace Microsoft.Xna.Framework
                     if (busy) return;
                     busy = true;
                     bool running = true;
-                    for (int i = 0; running && i < 4 && clock.Elapsed.Ticks >= due; i++, due += FrameTime.Ticks) running = Tick();
+                    for (int i = 0; running && i < 4 && clock.Elapsed.Ticks >= due; i++, due += FrameTime.Ticks)
+                    {
+                        form.ReleaseMouseButtons();
+                        running = Tick();
+                    }
                     due = Math.Max(due, clock.Elapsed.Ticks - FrameTime.Ticks);
                     busy = false;
                     if (running) form.Invalidate();
@@ -188,6 +192,15 @@ namespace Microsoft.Xna.Framework
             if (button == MouseButtons.Left) left = down;
             if (button == MouseButtons.Right) right = down;
             XInput.Mouse.SetState(e.X, e.Y, left, right);
+        }
+
+        // A button released over another window (a dialog shown from Update) sends no event here, and under Mono
+        // the form is not deactivated by a modal dialog: a button that WinForms no longer holds is let go.
+        internal void ReleaseMouseButtons()
+        {
+            var state = XInput.Mouse.GetState();
+            bool left = (Control.MouseButtons & MouseButtons.Left) != 0, right = (Control.MouseButtons & MouseButtons.Right) != 0;
+            XInput.Mouse.SetState(state.X, state.Y, left && state.LeftButton == XInput.ButtonState.Pressed, right && state.RightButton == XInput.ButtonState.Pressed);
         }
 
         // Key and button releases made while another window has the focus never arrive here.
