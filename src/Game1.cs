@@ -589,6 +589,7 @@ namespace torbelix
                     tmpST2 = "浮上---";
                 }else
                 {
+                    m_サウンド種別 = サウンド種別.none;
                     if (落下速度 < -0.3f)
                     {
                         振動 = 0.3f + 落下速度 / -10f;
@@ -598,7 +599,6 @@ namespace torbelix
                     }
                     落下速度 = 0f;
                     b落下 = false;
-                    m_サウンド種別 = サウンド種別.none;
                     tmpST2 = "通常===";
                 }
 
@@ -879,7 +879,7 @@ namespace torbelix
                 {
                     spBatch.Draw(textureテキスト, new Vector2(0f, 32f), Color.White);
                     int y = 36;
-                    spBatch.DrawString(font, "選択ビル:" + i選択ビル.ToString("###").PadLeft(3), new Vector2(10f, (float)y), Color.Black);
+                    spBatch.DrawString(font, "選択ビル:" + i選択ビル.ToString("##0").PadLeft(3), new Vector2(10f, (float)y), Color.Black);
 
                     y += 20;
                     spBatch.DrawString(font, "階数:" + m_地形.ビル[i選択ビル].m_階数.ToString("###").PadLeft(3) +
@@ -1111,12 +1111,17 @@ namespace torbelix
         public void 地形XMLload(string fileName)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(地形));
-            FileStream fs = new FileStream(fileName, FileMode.Open);
-            m_xml地形 = 地形XML読込(serializer, fs);
+            using (FileStream fs = new FileStream(fileName, FileMode.Open))
+            {
+                m_xml地形 = 地形XML読込(serializer, fs);
+            }
 
             // The saved volume is clamped to 0 to 1, because the file can hold any number.
             musicVolume = MathHelper.Clamp( m_xml地形.musicVolume, 0f, 1f );
-            music.SetVolume(musicVolume);
+            if (m_bSoundUse)
+            {
+                music.SetVolume(musicVolume);
+            }
             InitialDirectory = m_xml地形.InitialDirectory;
             // A folder that has been removed since saving falls back to the program folder.
             if (!System.IO.Directory.Exists(InitialDirectory))
@@ -1154,7 +1159,6 @@ namespace torbelix
  
             
 
-            fs.Close();
         }
 
         /// <summary>
@@ -1164,9 +1168,10 @@ namespace torbelix
         public void 地形XMLアニメload(string fileName)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(地形));
-            FileStream fs = new FileStream(fileName, FileMode.Open);
-            m_xml地形 = 地形XML読込(serializer, fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(fileName, FileMode.Open))
+            {
+                m_xml地形 = 地形XML読込(serializer, fs);
+            }
 
             m_アニメ種別 = アニメ種別.地形ロード;
             m_アニメカウンタ = 0;

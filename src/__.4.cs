@@ -92,8 +92,9 @@ namespace torbelix
 			if (m_下d < def_min) m_下d = def_min;
 			if (m_h < def_h) m_h = def_h;
 			// Raises the height so each storey gets at least def_h, e.g. 10 storeys need at least
-			// 40. The upper cap below runs afterwards, so it wins over this.
-			if (m_h < m_階数 * def_h) m_h = m_階数 * def_h;
+			// 40. The upper cap below runs afterwards, so it wins over this. Without chk the count
+			// becomes one below, so the height is not raised for it.
+			if (chk && m_h < m_階数 * def_h) m_h = m_階数 * def_h;
 
 			//上限値チェック
 			if (m_上w > def_max) m_上w = def_max;

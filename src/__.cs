@@ -80,6 +80,7 @@ namespace torbelix
             startH = 0.0f;
 
             int vertex = 0;
+            face_面_Count = 0;
             Color color = Color.Red;
 #endregion
 
@@ -260,6 +261,7 @@ namespace torbelix
             startH = 0.0f;
 
             int vertex = 0;
+            face_面_Count = 0;
             Color color = Color.Red;
             Color w, g;
             w = Color.White;
@@ -380,8 +382,8 @@ namespace torbelix
         }
 
         /// <summary>
-        /// Draws with vertex colours at position pos. face_面_Count builds up across calls, so
-        /// Initialize should run only once for each instance.
+        /// Draws with vertex colours at position pos. face_面_Count is the triangle count of the
+        /// last Initialize or Initialize2.
         /// </summary>
         public void Draw(GraphicsDeviceManager graphics, BasicEffect effect, Matrix view, Matrix proj)
         {

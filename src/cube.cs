@@ -87,7 +87,8 @@ namespace torbelix
 
 				//ラインをはる
 				float dh = 32.0f;
-				// Boxes 32 units tall or less get no rings, and 線数 is not written on that path.
+				// Boxes 32 units tall or less get no rings.
+				線数 = 0;
 				if (m_h > dh)
 				{
 					 // Integer division gives one ring per full 32 units. For example, h = 100

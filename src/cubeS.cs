@@ -182,29 +182,29 @@ namespace torbelix
             // Each triangle gets its own flat normal from its three positions, giving hard edges
             // between faces.
             Vector3 front1Normal;
-            front1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 0].Position, Vertices[1 + 0].Position, Vertices[2 + 0].Position);
+            front1Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 0].Position, Vertices[階 * 36 + 1 + 0].Position, Vertices[階 * 36 + 2 + 0].Position);
             Vector3 front2Normal;
-            front2Normal = NormalFromTriangle_法線設定2(Vertices[0 + 3].Position, Vertices[1 + 3].Position, Vertices[2 + 3].Position);
+            front2Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 3].Position, Vertices[階 * 36 + 1 + 3].Position, Vertices[階 * 36 + 2 + 3].Position);
             Vector3 back1Normal;
-            back1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 6].Position, Vertices[1 + 6].Position, Vertices[2 + 6].Position);
+            back1Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 6].Position, Vertices[階 * 36 + 1 + 6].Position, Vertices[階 * 36 + 2 + 6].Position);
             Vector3 back2Normal;
-            back2Normal = NormalFromTriangle_法線設定2(Vertices[0 + 9].Position, Vertices[1 + 9].Position, Vertices[2 + 9].Position);
+            back2Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 9].Position, Vertices[階 * 36 + 1 + 9].Position, Vertices[階 * 36 + 2 + 9].Position);
             Vector3 top1Normal;
-            top1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 12].Position, Vertices[1 + 12].Position, Vertices[2 + 12].Position);
+            top1Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 12].Position, Vertices[階 * 36 + 1 + 12].Position, Vertices[階 * 36 + 2 + 12].Position);
             Vector3 top2Normal;
-            top2Normal = NormalFromTriangle_法線設定2(Vertices[0 + 15].Position, Vertices[1 + 15].Position, Vertices[2 + 15].Position);
+            top2Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 15].Position, Vertices[階 * 36 + 1 + 15].Position, Vertices[階 * 36 + 2 + 15].Position);
             Vector3 bottom1Normal;
-            bottom1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 18].Position, Vertices[1 + 18].Position, Vertices[2 + 18].Position);
+            bottom1Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 18].Position, Vertices[階 * 36 + 1 + 18].Position, Vertices[階 * 36 + 2 + 18].Position);
             Vector3 bottom2Normal;
-            bottom2Normal = NormalFromTriangle_法線設定2(Vertices[0 + 21].Position, Vertices[1 + 21].Position, Vertices[2 + 21].Position);
+            bottom2Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 21].Position, Vertices[階 * 36 + 1 + 21].Position, Vertices[階 * 36 + 2 + 21].Position);
             Vector3 left1Normal;
-            left1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 24].Position, Vertices[1 + 24].Position, Vertices[2 + 24].Position);
+            left1Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 24].Position, Vertices[階 * 36 + 1 + 24].Position, Vertices[階 * 36 + 2 + 24].Position);
             Vector3 left2Normal;
-            left2Normal = NormalFromTriangle_法線設定2(Vertices[0 + 27].Position, Vertices[1 + 27].Position, Vertices[2 + 27].Position);
+            left2Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 27].Position, Vertices[階 * 36 + 1 + 27].Position, Vertices[階 * 36 + 2 + 27].Position);
             Vector3 right1Normal;
-            right1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 30].Position, Vertices[1 + 30].Position, Vertices[2 + 30].Position);
+            right1Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 30].Position, Vertices[階 * 36 + 1 + 30].Position, Vertices[階 * 36 + 2 + 30].Position);
             Vector3 right2Normal;
-            right2Normal = NormalFromTriangle_法線設定2(Vertices[0 + 33].Position, Vertices[1 + 33].Position, Vertices[2 + 33].Position);
+            right2Normal = NormalFromTriangle_法線設定2(Vertices[階 * 36 + 0 + 33].Position, Vertices[階 * 36 + 1 + 33].Position, Vertices[階 * 36 + 2 + 33].Position);
             #endregion
             // The same 36 vertices are rewritten with the computed normals. Positions and texture
             // coordinates must stay identical to the first pass, and each group of 3 shares one

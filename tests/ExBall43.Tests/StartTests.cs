@@ -67,6 +67,21 @@ namespace ExBall43.Tests
                 Assert.Equal(0.7f, game.musicVolume);
                 Assert.False(game.b上下リバース);
             }
+
+            // Without its sound files the game still reads the saved layout.
+            string audio = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Content", "Audio");
+            Directory.Move(audio, audio + ".off");
+            try
+            {
+                using (Game1 game = Play.Resume())
+                {
+                    Assert.Equal(h, game.m_地形.ビル[n].m_h);
+                }
+            }
+            finally
+            {
+                Directory.Move(audio + ".off", audio);
+            }
         }
 
         [Fact]

@@ -82,6 +82,10 @@ namespace ExBall43.Tests
                 Click(dialog, "button読込");
                 Assert.NotEqual("", message.Text);
                 Assert.Equal("none", game.Get<object>("m_アニメ種別").ToString());
+
+                // The unreadable file is let go, so the layout can be saved over it.
+                Click(dialog, "button保存");
+                Assert.Equal("保存しました。", message.Text);
             }
             File.Delete(file);
         }

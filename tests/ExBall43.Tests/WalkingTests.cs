@@ -67,6 +67,15 @@ namespace ExBall43.Tests
                 game.Frames(200);
                 Assert.InRange(game.UnitA().Height(), 0.4f, 0.6f);
                 Assert.Contains("cursor3", game.Cues());
+
+                // A jump that falls for 40 frames and ends in the resting band plays the landing
+                // cue too.
+                基本Model unit = game.UnitA();
+                game.Cues().Clear();
+                unit.pos += Vector3.Normalize(unit.pos) * (8.3f - game.Get<float>("minRay"));
+                game.Frames(1, Keys.Space);
+                game.Frames(60);
+                Assert.Contains("cursor3", game.Cues());
             }
         }
 
