@@ -101,8 +101,8 @@ namespace torbelix
 						 // vertices that are used.
 						 線数 = 31;
 					 }
-					 float yyy = dh;
-					 int iii = 0;
+					 float y = dh;
+					 int 座標インデックス = 0;
 					 // Scaling by 1% pushes the rings just outside the side faces so they are not
 					 // hidden by or fighting with the surfaces.
 					 float V_size_X2 = V_size_X*1.01f;
@@ -110,26 +110,26 @@ namespace torbelix
 					 for (int i = 0; i < 線数; i++)
 					 {
 						 //ラインを使う
-						 lineVertices[0 + iii] = new VertexPositionColor(new Vector3(-V_size_X2, yyy, -V_size_Z2), Color.Blue);
-						 lineVertices[1 + iii] = new VertexPositionColor(new Vector3(V_size_X2, yyy, -V_size_Z2), Color.Blue);
-						 lineVertices[2 + iii] = new VertexPositionColor(new Vector3(V_size_X2, yyy, V_size_Z2), Color.Blue);
-						 lineVertices[3 + iii] = new VertexPositionColor(new Vector3(-V_size_X2, yyy, V_size_Z2), Color.Blue);
-						 lineVertices[4 + iii] = new VertexPositionColor(new Vector3(-V_size_X2, yyy, -V_size_Z2), Color.Blue);
-						 yyy += dh;
-						 iii += 5;
+						 lineVertices[0 + 座標インデックス] = new VertexPositionColor(new Vector3(-V_size_X2, y, -V_size_Z2), Color.Blue);
+						 lineVertices[1 + 座標インデックス] = new VertexPositionColor(new Vector3(V_size_X2, y, -V_size_Z2), Color.Blue);
+						 lineVertices[2 + 座標インデックス] = new VertexPositionColor(new Vector3(V_size_X2, y, V_size_Z2), Color.Blue);
+						 lineVertices[3 + 座標インデックス] = new VertexPositionColor(new Vector3(-V_size_X2, y, V_size_Z2), Color.Blue);
+						 lineVertices[4 + 座標インデックス] = new VertexPositionColor(new Vector3(-V_size_X2, y, -V_size_Z2), Color.Blue);
+						 y += dh;
+						 座標インデックス += 5;
 					 }
 					 // For example, h = 300 gives 9 blue rings from 32 to 288, plus a red ring at
 					 // 303, which is 1% above the top. That red ring is stored right after the
 					 // last blue ring.
 					 if (m_h > 256)
 					 {
-						 yyy = m_h*1.01f;
+						 y = m_h*1.01f;
 						 //ラインを使う
-						 lineVertices[0 + iii] = new VertexPositionColor(new Vector3(-V_size_X2, yyy, -V_size_Z2), Color.Red);
-						 lineVertices[1 + iii] = new VertexPositionColor(new Vector3(V_size_X2, yyy, -V_size_Z2), Color.Red);
-						 lineVertices[2 + iii] = new VertexPositionColor(new Vector3(V_size_X2, yyy, V_size_Z2), Color.Red);
-						 lineVertices[3 + iii] = new VertexPositionColor(new Vector3(-V_size_X2, yyy, V_size_Z2), Color.Red);
-						 lineVertices[4 + iii] = new VertexPositionColor(new Vector3(-V_size_X2, yyy, -V_size_Z2), Color.Red);
+						 lineVertices[0 + 座標インデックス] = new VertexPositionColor(new Vector3(-V_size_X2, y, -V_size_Z2), Color.Red);
+						 lineVertices[1 + 座標インデックス] = new VertexPositionColor(new Vector3(V_size_X2, y, -V_size_Z2), Color.Red);
+						 lineVertices[2 + 座標インデックス] = new VertexPositionColor(new Vector3(V_size_X2, y, V_size_Z2), Color.Red);
+						 lineVertices[3 + 座標インデックス] = new VertexPositionColor(new Vector3(-V_size_X2, y, V_size_Z2), Color.Red);
+						 lineVertices[4 + 座標インデックス] = new VertexPositionColor(new Vector3(-V_size_X2, y, -V_size_Z2), Color.Red);
 						 // The red ring is counted in 線数 so that the draw loops include it.
 						 線数 += 1;
 					 }
@@ -216,57 +216,57 @@ namespace torbelix
 
 
 				//求める
-				Vector3 uwa1 = NormalFromTriangle_法線設定2(Vertices[0 + 0].Position, Vertices[0 + 1].Position, Vertices[0 + 2].Position);
-				Vector3 uwa2 = NormalFromTriangle_法線設定2(Vertices[3 + 0].Position, Vertices[3 + 1].Position, Vertices[3 + 2].Position);
-				Vector3 uwa3 = NormalFromTriangle_法線設定2(Vertices[6 + 0].Position, Vertices[6 + 1].Position, Vertices[6 + 2].Position);
-				Vector3 uwa4 = NormalFromTriangle_法線設定2(Vertices[9 + 0].Position, Vertices[9 + 1].Position, Vertices[9 + 2].Position);
-				Vector3 uwa5 = NormalFromTriangle_法線設定2(Vertices[12 + 0].Position, Vertices[12 + 1].Position, Vertices[12 + 2].Position);
-				Vector3 uwa6 = NormalFromTriangle_法線設定2(Vertices[15 + 0].Position, Vertices[15 + 1].Position, Vertices[15 + 2].Position);
-				Vector3 ZZZ = NormalFromTriangle_法線設定2(Vertices[18 + 0].Position, Vertices[18 + 1].Position, Vertices[18 + 2].Position);
-				Vector3 ZZZ2 = NormalFromTriangle_法線設定2(Vertices[21 + 0].Position, Vertices[21 + 1].Position, Vertices[21 + 2].Position);
-				Vector3 ZZZhh = NormalFromTriangle_法線設定2(Vertices[24 + 0].Position, Vertices[24 + 1].Position, Vertices[24 + 2].Position);
-				Vector3 ZZZh2 = NormalFromTriangle_法線設定2(Vertices[27 + 0].Position, Vertices[27 + 1].Position, Vertices[27 + 2].Position);
-				Vector3 ZZZj = NormalFromTriangle_法線設定2(Vertices[30 + 0].Position, Vertices[30 + 1].Position, Vertices[30 + 2].Position);
-				Vector3 ZZZ22 = NormalFromTriangle_法線設定2(Vertices[33 + 0].Position, Vertices[33 + 1].Position, Vertices[33 + 2].Position);
+				Vector3 front1Normal = NormalFromTriangle_法線設定2(Vertices[0 + 0].Position, Vertices[0 + 1].Position, Vertices[0 + 2].Position);
+				Vector3 front2Normal = NormalFromTriangle_法線設定2(Vertices[3 + 0].Position, Vertices[3 + 1].Position, Vertices[3 + 2].Position);
+				Vector3 back1Normal = NormalFromTriangle_法線設定2(Vertices[6 + 0].Position, Vertices[6 + 1].Position, Vertices[6 + 2].Position);
+				Vector3 back2Normal = NormalFromTriangle_法線設定2(Vertices[9 + 0].Position, Vertices[9 + 1].Position, Vertices[9 + 2].Position);
+				Vector3 top1Normal = NormalFromTriangle_法線設定2(Vertices[12 + 0].Position, Vertices[12 + 1].Position, Vertices[12 + 2].Position);
+				Vector3 top2Normal = NormalFromTriangle_法線設定2(Vertices[15 + 0].Position, Vertices[15 + 1].Position, Vertices[15 + 2].Position);
+				Vector3 bottom1Normal = NormalFromTriangle_法線設定2(Vertices[18 + 0].Position, Vertices[18 + 1].Position, Vertices[18 + 2].Position);
+				Vector3 bottom2Normal = NormalFromTriangle_法線設定2(Vertices[21 + 0].Position, Vertices[21 + 1].Position, Vertices[21 + 2].Position);
+				Vector3 left1Normal = NormalFromTriangle_法線設定2(Vertices[24 + 0].Position, Vertices[24 + 1].Position, Vertices[24 + 2].Position);
+				Vector3 left2Normal = NormalFromTriangle_法線設定2(Vertices[27 + 0].Position, Vertices[27 + 1].Position, Vertices[27 + 2].Position);
+				Vector3 right1Normal = NormalFromTriangle_法線設定2(Vertices[30 + 0].Position, Vertices[30 + 1].Position, Vertices[30 + 2].Position);
+				Vector3 right2Normal = NormalFromTriangle_法線設定2(Vertices[33 + 0].Position, Vertices[33 + 1].Position, Vertices[33 + 2].Position);
 
 
 				//法線の割り当て
-				Vertices[0] = new VertexPositionNormalTexture(vt上面_左手前, uwa1, vt座標付け_手前壁左上);
-				Vertices[1] = new VertexPositionNormalTexture(vt下面_左手前, uwa1, vt座標付け_手前壁左下);
-				Vertices[2] = new VertexPositionNormalTexture(vt上面_右手前, uwa1, vt座標付け_手前壁右上);
-				Vertices[3] = new VertexPositionNormalTexture(vt下面_左手前, uwa2, vt座標付け_手前壁左下);
-				Vertices[4] = new VertexPositionNormalTexture(vt下面_右手前, uwa2, vt座標付け_手前壁右下);
-				Vertices[5] = new VertexPositionNormalTexture(vt上面_右手前, uwa2, vt座標付け_手前壁右上);
-				Vertices[6] = new VertexPositionNormalTexture(vt上面_左奥, uwa3, vt座標付け_右側壁右上);
-				Vertices[7] = new VertexPositionNormalTexture(vt上面_右奥, uwa3, vt座標付け_右側壁左上);
-				Vertices[8] = new VertexPositionNormalTexture(vt下面_左奥, uwa3, vt座標付け_右側壁右下);
-				Vertices[9] = new VertexPositionNormalTexture(vt下面_左奥, uwa4, vt座標付け_右側壁右下);
-				Vertices[10] = new VertexPositionNormalTexture(vt上面_右奥, uwa4, vt座標付け_右側壁左上);
-				Vertices[11] = new VertexPositionNormalTexture(vt下面_右奥, uwa4, vt座標付け_右側壁左下);
-				Vertices[12] = new VertexPositionNormalTexture(vt上面_左手前, uwa5, vt座標付け_01画像左下);
-				Vertices[13] = new VertexPositionNormalTexture(vt上面_右奥, uwa5, vt座標付け_10画像右上);
-				Vertices[14] = new VertexPositionNormalTexture(vt上面_左奥, uwa5, vt座標付け_00画像左上);
-				Vertices[15] = new VertexPositionNormalTexture(vt上面_左手前, uwa6, vt座標付け_01画像左下);
-				Vertices[16] = new VertexPositionNormalTexture(vt上面_右手前, uwa6, vt座標付け_11画像右下);
-				Vertices[17] = new VertexPositionNormalTexture(vt上面_右奥, uwa6, vt座標付け_10画像右上);
-				Vertices[18] = new VertexPositionNormalTexture(vt下面_左手前, ZZZ, vt座標付け_左側壁左上);
-				Vertices[19] = new VertexPositionNormalTexture(vt下面_左奥, ZZZ, vt座標付け_左側壁左下);
-				Vertices[20] = new VertexPositionNormalTexture(vt下面_右奥, ZZZ, vt座標付け_左側壁右下);
-				Vertices[21] = new VertexPositionNormalTexture(vt下面_左手前, ZZZ2, vt座標付け_左側壁左上);
-				Vertices[22] = new VertexPositionNormalTexture(vt下面_右奥, ZZZ2, vt座標付け_左側壁右下);
-				Vertices[23] = new VertexPositionNormalTexture(vt下面_右手前, ZZZ2, vt座標付け_左側壁右上);
-				Vertices[24] = new VertexPositionNormalTexture(vt上面_左手前, ZZZhh, vt座標付け_底面右上);
-				Vertices[25] = new VertexPositionNormalTexture(vt下面_左奥, ZZZhh, vt座標付け_底面左下);
-				Vertices[26] = new VertexPositionNormalTexture(vt下面_左手前, ZZZhh, vt座標付け_底面右下);
-				Vertices[27] = new VertexPositionNormalTexture(vt上面_左奥, ZZZh2, vt座標付け_底面左上);
-				Vertices[28] = new VertexPositionNormalTexture(vt下面_左奥, ZZZh2, vt座標付け_底面左下);
-				Vertices[29] = new VertexPositionNormalTexture(vt上面_左手前, ZZZh2, vt座標付け_底面右上);
-				Vertices[30] = new VertexPositionNormalTexture(vt上面_右手前, ZZZj, vt座標付け_奥側壁左上);
-				Vertices[31] = new VertexPositionNormalTexture(vt下面_右手前, ZZZj, vt座標付け_奥側壁左下);
-				Vertices[32] = new VertexPositionNormalTexture(vt下面_右奥, ZZZj, vt座標付け_奥側壁右下);
-				Vertices[33] = new VertexPositionNormalTexture(vt上面_右奥, ZZZ22, vt座標付け_奥側壁右上);
-				Vertices[34] = new VertexPositionNormalTexture(vt上面_右手前, ZZZ22, vt座標付け_奥側壁左上);
-				Vertices[35] = new VertexPositionNormalTexture(vt下面_右奥, ZZZ22, vt座標付け_奥側壁右下);
+				Vertices[0] = new VertexPositionNormalTexture(vt上面_左手前, front1Normal, vt座標付け_手前壁左上);
+				Vertices[1] = new VertexPositionNormalTexture(vt下面_左手前, front1Normal, vt座標付け_手前壁左下);
+				Vertices[2] = new VertexPositionNormalTexture(vt上面_右手前, front1Normal, vt座標付け_手前壁右上);
+				Vertices[3] = new VertexPositionNormalTexture(vt下面_左手前, front2Normal, vt座標付け_手前壁左下);
+				Vertices[4] = new VertexPositionNormalTexture(vt下面_右手前, front2Normal, vt座標付け_手前壁右下);
+				Vertices[5] = new VertexPositionNormalTexture(vt上面_右手前, front2Normal, vt座標付け_手前壁右上);
+				Vertices[6] = new VertexPositionNormalTexture(vt上面_左奥, back1Normal, vt座標付け_右側壁右上);
+				Vertices[7] = new VertexPositionNormalTexture(vt上面_右奥, back1Normal, vt座標付け_右側壁左上);
+				Vertices[8] = new VertexPositionNormalTexture(vt下面_左奥, back1Normal, vt座標付け_右側壁右下);
+				Vertices[9] = new VertexPositionNormalTexture(vt下面_左奥, back2Normal, vt座標付け_右側壁右下);
+				Vertices[10] = new VertexPositionNormalTexture(vt上面_右奥, back2Normal, vt座標付け_右側壁左上);
+				Vertices[11] = new VertexPositionNormalTexture(vt下面_右奥, back2Normal, vt座標付け_右側壁左下);
+				Vertices[12] = new VertexPositionNormalTexture(vt上面_左手前, top1Normal, vt座標付け_01画像左下);
+				Vertices[13] = new VertexPositionNormalTexture(vt上面_右奥, top1Normal, vt座標付け_10画像右上);
+				Vertices[14] = new VertexPositionNormalTexture(vt上面_左奥, top1Normal, vt座標付け_00画像左上);
+				Vertices[15] = new VertexPositionNormalTexture(vt上面_左手前, top2Normal, vt座標付け_01画像左下);
+				Vertices[16] = new VertexPositionNormalTexture(vt上面_右手前, top2Normal, vt座標付け_11画像右下);
+				Vertices[17] = new VertexPositionNormalTexture(vt上面_右奥, top2Normal, vt座標付け_10画像右上);
+				Vertices[18] = new VertexPositionNormalTexture(vt下面_左手前, bottom1Normal, vt座標付け_左側壁左上);
+				Vertices[19] = new VertexPositionNormalTexture(vt下面_左奥, bottom1Normal, vt座標付け_左側壁左下);
+				Vertices[20] = new VertexPositionNormalTexture(vt下面_右奥, bottom1Normal, vt座標付け_左側壁右下);
+				Vertices[21] = new VertexPositionNormalTexture(vt下面_左手前, bottom2Normal, vt座標付け_左側壁左上);
+				Vertices[22] = new VertexPositionNormalTexture(vt下面_右奥, bottom2Normal, vt座標付け_左側壁右下);
+				Vertices[23] = new VertexPositionNormalTexture(vt下面_右手前, bottom2Normal, vt座標付け_左側壁右上);
+				Vertices[24] = new VertexPositionNormalTexture(vt上面_左手前, left1Normal, vt座標付け_底面右上);
+				Vertices[25] = new VertexPositionNormalTexture(vt下面_左奥, left1Normal, vt座標付け_底面左下);
+				Vertices[26] = new VertexPositionNormalTexture(vt下面_左手前, left1Normal, vt座標付け_底面右下);
+				Vertices[27] = new VertexPositionNormalTexture(vt上面_左奥, left2Normal, vt座標付け_底面左上);
+				Vertices[28] = new VertexPositionNormalTexture(vt下面_左奥, left2Normal, vt座標付け_底面左下);
+				Vertices[29] = new VertexPositionNormalTexture(vt上面_左手前, left2Normal, vt座標付け_底面右上);
+				Vertices[30] = new VertexPositionNormalTexture(vt上面_右手前, right1Normal, vt座標付け_奥側壁左上);
+				Vertices[31] = new VertexPositionNormalTexture(vt下面_右手前, right1Normal, vt座標付け_奥側壁左下);
+				Vertices[32] = new VertexPositionNormalTexture(vt下面_右奥, right1Normal, vt座標付け_奥側壁右下);
+				Vertices[33] = new VertexPositionNormalTexture(vt上面_右奥, right2Normal, vt座標付け_奥側壁右上);
+				Vertices[34] = new VertexPositionNormalTexture(vt上面_右手前, right2Normal, vt座標付け_奥側壁左上);
+				Vertices[35] = new VertexPositionNormalTexture(vt下面_右奥, right2Normal, vt座標付け_奥側壁右下);
 
 				//バッファの作成
 				VBcube = new VertexBuffer(graphics.GraphicsDevice, VertexPositionNormalTexture.SizeInBytes * Vertices.Length, BufferUsage.None);
