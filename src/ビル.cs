@@ -48,14 +48,14 @@ namespace torbelix
 		{
 			get
 			{
-				return (Box2)this.m_表示BoundingBox;
+				return this.m_表示BoundingBox;
 			}
 		}
 		public float maxWD
 		{
 			get
 			{
-				return (float)this.m_maxWD;
+				return this.m_maxWD;
 			}
 		}
 
@@ -149,18 +149,18 @@ namespace torbelix
 				h1 += 床高;
 			}
 
-			float 柱长 = 0.4f;
-			float 柱ハング = 柱长/2;
+			float 柱長 = 0.4f;
+			float 柱ハング = 柱長/2;
 			柱 = new cube();
-			柱.Initialize(graphics, false, 柱长, 柱长, m_h + def_h * 2);
-			float X上Z上上 = (m_上w / 2) - 柱ハング;
-			float X上Z下上 = (m_上d / 2) - 柱ハング;
-			float X下Z上上 = (m_下w / 2) - 柱ハング;
-			float X下Z下上 = (m_下d / 2) - 柱ハング;
-			X上Z上上 *= 0.99f;
-			X上Z下上 *= 0.99f;
-			X下Z上上 *= 0.99f;
-			X下Z下上 *= 0.99f;
+			柱.Initialize(graphics, false, 柱長, 柱長, m_h + def_h * 2);
+			float 柱X上 = (m_上w / 2) - 柱ハング;
+			float 柱Z上 = (m_上d / 2) - 柱ハング;
+			float 柱X下 = (m_下w / 2) - 柱ハング;
+			float 柱Z下 = (m_下d / 2) - 柱ハング;
+			柱X上 *= 0.99f;
+			柱Z上 *= 0.99f;
+			柱X下 *= 0.99f;
+			柱Z下 *= 0.99f;
 
 			for (int i = 0; i < 4; i++) 
 			{
@@ -173,33 +173,33 @@ namespace torbelix
 			//X
 			if (上w > 下w) 
 			{
-				柱pos[0].X = -X下Z上上;
-				柱pos[1].X = X下Z上上;
-				柱pos[2].X = -X下Z上上;
-				柱pos[3].X = X下Z上上;
+				柱pos[0].X = -柱X下;
+				柱pos[1].X = 柱X下;
+				柱pos[2].X = -柱X下;
+				柱pos[3].X = 柱X下;
 			} 
 			else 
 			{
-				柱pos[0].X = -X上Z上上;
-				柱pos[1].X = X上Z上上;
-				柱pos[2].X = -X上Z上上;
-				柱pos[3].X = X上Z上上;
+				柱pos[0].X = -柱X上;
+				柱pos[1].X = 柱X上;
+				柱pos[2].X = -柱X上;
+				柱pos[3].X = 柱X上;
 			}
 
 			//Z
 			if (上d > 下d)
 			{
-				柱pos[0].Z = X下Z下上;
-				柱pos[1].Z = X下Z下上;
-				柱pos[2].Z = -X下Z下上;
-				柱pos[3].Z = -X下Z下上;
+				柱pos[0].Z = 柱Z下;
+				柱pos[1].Z = 柱Z下;
+				柱pos[2].Z = -柱Z下;
+				柱pos[3].Z = -柱Z下;
 			} 
 			else 
 			{
-				柱pos[0].Z = X上Z下上;
-				柱pos[1].Z = X上Z下上;
-				柱pos[2].Z = -X上Z下上;
-				柱pos[3].Z = -X上Z下上;
+				柱pos[0].Z = 柱Z上;
+				柱pos[1].Z = 柱Z上;
+				柱pos[2].Z = -柱Z上;
+				柱pos[3].Z = -柱Z上;
 			}
 		}
 
