@@ -196,7 +196,7 @@ namespace torbelix
             float sita = rotz;
             float sin = (float)Math.Sin(sita);
             float cos = (float)Math.Cos(sita);
-            tmp.Y = (float)(vec.Y * cos - vec.X * sin);
+            tmp.Y = vec.Y * cos - vec.X * sin;
             tmp.Z = vec.Z;
             // rotx is the remaining pitch from forward to the target. If it is over 0.05 degrees
             // the unit brakes, otherwise it accelerates.
@@ -402,7 +402,7 @@ namespace torbelix
         /// This repeats the MovePos aim math without turning and returns the unsigned angle to the
         /// target in degrees.
         /// </summary>
-        public float AAA方位測定(Vector3 目標)
+        public float 方位測定(Vector3 目標)
         {
             // 前方方向ベクトル作る軸行列
             Matrix mat = Matrix.Identity;
@@ -426,7 +426,7 @@ namespace torbelix
             float sita = rotz;
             float sin = (float)Math.Sin(sita);
             float cos = (float)Math.Cos(sita);
-            tmp.Y = (float)(vec.Y * cos - vec.X * sin);
+            tmp.Y = vec.Y * cos - vec.X * sin;
             tmp.Z = vec.Z;
             float rotx = (float)Math.Atan2(tmp.Y, tmp.Z);
             float abs_rotx = Math.Abs(rotx);
