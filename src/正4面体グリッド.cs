@@ -15,16 +15,15 @@ namespace torbelix
         VertexPositionNormalColor[] Vertices;
         VertexBuffer vバッファ;
         VertexDeclaration v宣言 = null;
-        int m_gSize = 0;
+        int m_正4面体数 = 0;
         public 正4面体グリッド() { }
         public void Initialize(GraphicsDeviceManager graphics, float len, int gSize, float g間隔)
         {
             // Example: gSize 3 gives 27 tetrahedra and 324 vertices.
             int vertexCount = 4 * 3 * (gSize * gSize * gSize); //4面体 
 
-            // m_gSize holds the tetrahedron count, not the edge length. Draw uses it for the
-            // triangle count.
-            m_gSize = gSize * gSize * gSize;
+            // Draw uses the tetrahedron count for the triangle count.
+            m_正4面体数 = gSize * gSize * gSize;
 
             // Centres the grid on the origin. With spacing 2 and gSize 3, the offsets are -2, 0
             // and 2.
@@ -126,7 +125,7 @@ namespace torbelix
             {
                 pass.Begin();
                 // Four triangles per tetrahedron.
-                graphics.GraphicsDevice.DrawPrimitives(PrimitiveType.TriangleList, 0, m_gSize * 4);
+                graphics.GraphicsDevice.DrawPrimitives(PrimitiveType.TriangleList, 0, m_正4面体数 * 4);
                 pass.End();
             }
 
