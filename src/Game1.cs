@@ -68,7 +68,7 @@ namespace torbelix
         ContentManager content;
         SpriteBatch spBatch;
         Effect effect;
-        Effect EEEeffect2;
+        Effect effect2;
         Texture2D textureボタン;
         Texture2D textureテキスト;
 
@@ -212,7 +212,7 @@ namespace torbelix
         int i速度 = 0;
         Vector3 旧pos = Vector3.Zero;
         Matrix  旧単位行列 = Matrix.Identity;
-        int xxx旧xxx使用配列判定ビルNo = -1;
+        int 旧使用配列判定ビルNo = -1;
         bool b落下 = true;
 
         bool bビル編集 = false;
@@ -243,7 +243,7 @@ namespace torbelix
         float def_h = 4f;
 
         int   m_ViewportWidth = 0;
-        int   m_ViewportHeigh = 0;
+        int   m_ViewportHeight = 0;
 
         bool b非選択ビル線表示 = true;
         bool bビル衝突メッセージ表示 = false;
@@ -319,9 +319,8 @@ namespace torbelix
                 waveBank = new WaveBank(audioEngine, ContentPath + @"Audio\Wave Bank.xwb");
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string st = ex.Message;
                 // Sound is optional. If any audio file fails to load, every audio call is skipped
                 // for the rest of the session.
                 m_bSoundUse = false;
@@ -458,9 +457,8 @@ namespace torbelix
                 string fileName = Path.GetDirectoryName(Application.ExecutablePath) + @"\ExBall43.config";
                 地形XMLload(fileName);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string st = ex.Message;
             }
 
             m_地形ダイアログ = new 地形ダイアログ( this );
@@ -490,9 +488,8 @@ namespace torbelix
                 serializer.Serialize(fs, m_地形);
                 fs.Close();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string st = ex.Message;
             }
 
             content.Unload();
@@ -546,7 +543,7 @@ namespace torbelix
                 {
                     unitA.pos   = 旧pos;
                     unitA.単位行列 = 旧単位行列;
-                    使用配列判定ビルNo = xxx旧xxx使用配列判定ビルNo;
+                    使用配列判定ビルNo = 旧使用配列判定ビルNo;
                     // int.MinValue never equals a building number or -1. This forces the next
                     // 地形レイチェック to reorient the unit.
                     前回使用配列判定ビルNo = int.MinValue;
@@ -643,7 +640,7 @@ namespace torbelix
                     // their geometry. With 400 frames that gives 20 intermediate shapes.
                     if (0 == m_アニメカウンタ % 20)
                     {
-                        率 = (float)m_アニメカウンタ * ( 1f / (float)m_アニメフレーム);
+                        率 = m_アニメカウンタ * (1f / m_アニメフレーム);
                         アニメ地形( 率, false);
                     }
 
@@ -677,7 +674,7 @@ namespace torbelix
                     }
                     break;
                 case アニメ種別.変形:
-                    率 = (float)m_アニメカウンタ * (1f / (float)m_アニメフレーム);
+                    率 = m_アニメカウンタ * (1f / m_アニメフレーム);
                     unitA.単位行列 = アニメ変形(mアニメ変形開始, mアニメ変形終了, 率);
                     // On the first frame the camera's pitch and yaw are split into equal steps.
                     // Subtracting one step per frame brings both to about zero when the reshape
@@ -685,11 +682,11 @@ namespace torbelix
                     if (0 == m_アニメカウンタ)
                     {
                         Matrix mm = Matrix.CreateRotationX(カメラ_ユニット.angX);
-                        アニメangX = (float)Math.Atan2((double)mm.Backward.Y, (double)mm.Backward.Z) / m_アニメフレーム;
+                        アニメangX = (float)Math.Atan2(mm.Backward.Y, mm.Backward.Z) / m_アニメフレーム;
                         アニメangX = -アニメangX;
 
                         mm = Matrix.CreateRotationY(カメラ_ユニット.angY);
-                        アニメangY = (float)Math.Atan2((double)mm.Backward.X, (double)mm.Backward.Z) / m_アニメフレーム;
+                        アニメangY = (float)Math.Atan2(mm.Backward.X, mm.Backward.Z) / m_アニメフレーム;
                     }
                     else
                     {
@@ -710,7 +707,7 @@ namespace torbelix
                     }
                     break;
                 case アニメ種別.地中移動:
-                    率 = (float)m_アニメカウンタ * (1f / (float)m_アニメフレーム);
+                    率 = m_アニメカウンタ * (1f / m_アニメフレーム);
                     unitA.単位行列 = アニメ変形(mアニメ変形開始, mアニメ変形終了, 率);
                     // The position moves in a straight line from the start to the exact opposite
                     // point, so it passes through the world's centre at a ratio of 0.5.
@@ -767,10 +764,10 @@ namespace torbelix
                         unitA.軌跡Draw(graphics, effect, view, proj, GameCount, 4000);
                     }
 
-                EEEeffect2.Parameters["g_Len"].SetValue(カメラ_ワールド.len);
-                ワールド線球.Draw(graphics, EEEeffect2, view, proj);
+                effect2.Parameters["g_Len"].SetValue(カメラ_ワールド.len);
+                ワールド線球.Draw(graphics, effect2, view, proj);
                 ex色球.Draw(graphics, basicEffect, view, proj);
-                ex線球.Draw(graphics, EEEeffect2, view, proj);
+                ex線球.Draw(graphics, effect2, view, proj);
             }
             else if (表示種別.ユニット表示 == m_表示種別)
             {
@@ -799,12 +796,12 @@ namespace torbelix
                     }
             
 
-                    EEEeffect2.Parameters["g_Len"].SetValue(カメラ_ユニット.len);
-                    this.unit球.Draw(graphics, effect, EEEeffect2, view, proj);
-                    方位球.Draw方位表示(graphics, EEEeffect2, view方位, proj);
+                    effect2.Parameters["g_Len"].SetValue(カメラ_ユニット.len);
+                    this.unit球.Draw(graphics, effect, effect2, view, proj);
+                    方位球.Draw方位表示(graphics, effect2, view方位, proj);
                     if (モード種別.歩行モード == m_モード && b落下)
                     {
-                        this.unit影.Draw(graphics, EEEeffect2, view, proj);
+                        this.unit影.Draw(graphics, effect2, view, proj);
                     }
 
                 if (モード種別.飛行モード == m_モード)
@@ -828,7 +825,7 @@ namespace torbelix
 
                     水平線球.単位行列 = Matrix.CreateRotationZ(-ang2);
                     水平線球.単位行列 *= Matrix.CreateRotationX(ang);
-                    水平線球.Draw(graphics, EEEeffect2, view, proj);
+                    水平線球.Draw(graphics, effect2, view, proj);
                 }
                 else
                 {
@@ -841,11 +838,11 @@ namespace torbelix
 
 
                 //-- 重ね合わせに寄る表示不具合対策
-                EEEeffect2.Parameters["WorldViewProj"].SetValue(view * proj);
-                EEEeffect2.Parameters["g_Len"].SetValue(unit表示カメラ距離);
+                effect2.Parameters["WorldViewProj"].SetValue(view * proj);
+                effect2.Parameters["g_Len"].SetValue(unit表示カメラ距離);
 
 
-                ワールド線球.Draw2(graphics, EEEeffect2);
+                ワールド線球.Draw2(graphics, effect2);
 
                 //-- 重ね合わせに寄る表示不具合対策
 
@@ -857,13 +854,13 @@ namespace torbelix
             {
                 if (表示種別.ワールド表示 == m_表示種別)
                 {
-                    EEEeffect2.Parameters["g_Len"].SetValue(カメラ_ワールド.len);
+                    effect2.Parameters["g_Len"].SetValue(カメラ_ワールド.len);
                 }
                 else if (表示種別.ユニット表示 == m_表示種別)
                 {
-                    EEEeffect2.Parameters["g_Len"].SetValue(カメラ_ユニット.len);
+                    effect2.Parameters["g_Len"].SetValue(カメラ_ユニット.len);
                 }
-                m_地形.Drawビル編集2(graphics, basicEffect, effect, EEEeffect2, view, proj, i選択ビル, b非選択ビル線表示);            
+                m_地形.Drawビル編集2(graphics, basicEffect, effect, effect2, view, proj, i選択ビル, b非選択ビル線表示);            
             }
             else
             {
@@ -879,32 +876,32 @@ namespace torbelix
                 {
                     spBatch.Draw(textureテキスト, new Vector2(0f, 32f), Color.White);
                     int y = 36;
-                    spBatch.DrawString(font, "選択ビル:" + i選択ビル.ToString("##0").PadLeft(3), new Vector2(10f, (float)y), Color.Black);
+                    spBatch.DrawString(font, "選択ビル:" + i選択ビル.ToString("##0").PadLeft(3), new Vector2(10f, y), Color.Black);
 
                     y += 20;
                     spBatch.DrawString(font, "階数:" + m_地形.ビル[i選択ビル].m_階数.ToString("###").PadLeft(3) +
-                                            " 高さ:" + m_地形.ビル[i選択ビル].m_h.ToString("###").PadLeft(3), new Vector2(10f, (float)y), Color.Black);
+                                            " 高さ:" + m_地形.ビル[i選択ビル].m_h.ToString("###").PadLeft(3), new Vector2(10f, y), Color.Black);
                     y += 20;
                     spBatch.DrawString(font, "上 幅:" + m_地形.ビル[i選択ビル].m_上w.ToString("###").PadLeft(3) + 
-                                            " 奥行き:" + m_地形.ビル[i選択ビル].m_上d.ToString("###").PadLeft(3), new Vector2(10f, (float)y), Color.Black);
+                                            " 奥行き:" + m_地形.ビル[i選択ビル].m_上d.ToString("###").PadLeft(3), new Vector2(10f, y), Color.Black);
                     y += 20;
                     spBatch.DrawString(font, "下 幅:" + m_地形.ビル[i選択ビル].m_下w.ToString("###").PadLeft(3) + 
-                                            " 奥行き:" + m_地形.ビル[i選択ビル].m_下d.ToString("###").PadLeft(3), new Vector2(10f, (float)y), Color.Black);
+                                            " 奥行き:" + m_地形.ビル[i選択ビル].m_下d.ToString("###").PadLeft(3), new Vector2(10f, y), Color.Black);
                     y += 20;
                     spBatch.DrawString(font, "テクスチャ 外壁X:" + m_地形.ビル[i選択ビル].m_外壁テクスチャNo.ToString() + 
-                                            " 床Y:" + m_地形.ビル[i選択ビル].m_床テクスチャNo.ToString(), new Vector2(10f, (float)y), Color.Black);
+                                            " 床Y:" + m_地形.ビル[i選択ビル].m_床テクスチャNo.ToString(), new Vector2(10f, y), Color.Black);
                     y += 20;
                     if (bビル衝突メッセージ表示)
                     {
-                        spBatch.DrawString(font, "ビルが重なっています。", new Vector2(10f, (float)y), Color.DarkRed);
+                        spBatch.DrawString(font, "ビルが重なっています。", new Vector2(10f, y), Color.DarkRed);
                         y += 20;
-                        spBatch.DrawString(font, "重ならないようにしてください。", new Vector2(10f, (float)y), Color.DarkRed);
+                        spBatch.DrawString(font, "重ならないようにしてください。", new Vector2(10f, y), Color.DarkRed);
                         y += 20;
 
                     }
                     else
                     {
-                        spBatch.DrawString(font, "Ｂボタン：編集終了", new Vector2(10f, (float)y), Color.Black);
+                        spBatch.DrawString(font, "Ｂボタン：編集終了", new Vector2(10f, y), Color.Black);
                         y += 20;
                     }
 
@@ -975,7 +972,7 @@ namespace torbelix
                 10000f);
             // The viewport size is cached so Update_マウス can ignore clicks outside the window.
             m_ViewportWidth = graphics.GraphicsDevice.Viewport.Width;
-            m_ViewportHeigh = graphics.GraphicsDevice.Viewport.Height;
+            m_ViewportHeight = graphics.GraphicsDevice.Viewport.Height;
 
         }
 
@@ -1049,10 +1046,10 @@ namespace torbelix
             effect.CurrentTechnique = effect.Techniques["TransformTechnique"];
             effect.Parameters["WorldViewProj"].SetValue(ViewProj);
 
-            EEEeffect2 = content.Load<Effect>(ContentPath + "ccc2");
-            EEEeffect2.CurrentTechnique = EEEeffect2.Techniques["RenderSphere"];
-            EEEeffect2.Parameters["WorldViewProj"].SetValue(ViewProj);
-            EEEeffect2.Parameters["g_Len"].SetValue(カメラ_ワールド.len);
+            effect2 = content.Load<Effect>(ContentPath + "ccc2");
+            effect2.CurrentTechnique = effect2.Techniques["RenderSphere"];
+            effect2.Parameters["WorldViewProj"].SetValue(ViewProj);
+            effect2.Parameters["g_Len"].SetValue(カメラ_ワールド.len);
 
             basicEffect = new BasicEffect(graphics.GraphicsDevice, null);
             basicEffect.View = Matrix.Identity;
@@ -1294,7 +1291,7 @@ namespace torbelix
             {
                 return;
             }
-            if (0 > mouseY || m_ViewportHeigh < mouseY)
+            if (0 > mouseY || m_ViewportHeight < mouseY)
             {
                 return;
             }
@@ -1329,20 +1326,20 @@ namespace torbelix
                 }
                 if (モード種別.歩行モード == m_モード)
                 {
-                    float? nullable = null;
+                    float? ピック距離 = null;
                     float ピック距離最小 = float.MaxValue;
                     // Every building is tested, and the one with the nearest hit along the picking
                     // ray is selected.
                     for (int n = 0; n < m_地形.ビル.Length; n++)
                     {
-                        nullable = m_地形.ビル[n].外壁.ピック判定(graphics, view, projP, mouseState.X, mouseState.Y);
-                        if (nullable != null)
+                        ピック距離 = m_地形.ビル[n].外壁.ピック判定(graphics, view, projP, mouseState.X, mouseState.Y);
+                        if (ピック距離 != null)
                         {
-                            if (ピック距離最小 > nullable)
+                            if (ピック距離最小 > ピック距離)
                             {
                                 i選択ビル = n;
                                 bビル編集 = true;
-                                ピック距離最小 = (float)nullable;
+                                ピック距離最小 = (float)ピック距離;
                             }
                         }
                     }
@@ -1494,9 +1491,7 @@ namespace torbelix
             }
             else if (表示種別.ユニット表示 == m_表示種別)
             {
-                float Sti = 0f;
-                Sti = 0f;
-                Sti = -ang * gpState.Triggers.Left;
+                float Sti = -ang * gpState.Triggers.Left;
                 Sti += ang * gpState.Triggers.Right;
                 if (keyState.IsKeyDown(gpLT))
                 {
@@ -1565,7 +1560,7 @@ namespace torbelix
                     float 下d;
                     float h;
                     int 階数;
-                    bool bChode;
+                    bool bChange;
                     int wk;
 
                     // Working copies are edited, and the building is rebuilt only when one of them
@@ -1576,17 +1571,17 @@ namespace torbelix
                     下d = m_地形.ビル[i選択ビル].m_下d;
                     h = m_地形.ビル[i選択ビル].m_h;
                     階数 = m_地形.ビル[i選択ビル].m_階数;
-                    bChode = false;
+                    bChange = false;
                     if (gpState.IsButtonDown(Buttons.DPadUp) || keyState.IsKeyDown(gpDpadUp))
                     {
                         if (gpState.IsButtonDown(Buttons.LeftShoulder) || keyState.IsKeyDown(gpLB))
                         {
-                            bChode = true;
+                            bChange = true;
                             下d += 1f;
                         }
                         if (gpState.IsButtonDown(Buttons.RightShoulder) || keyState.IsKeyDown(gpRB))
                         {
-                            bChode = true;
+                            bChange = true;
                             上d += 1f;
                         }
                     }
@@ -1594,12 +1589,12 @@ namespace torbelix
                     {
                         if (gpState.IsButtonDown(Buttons.LeftShoulder) || keyState.IsKeyDown(gpLB))
                         {
-                            bChode = true;
+                            bChange = true;
                             下d += -1f;
                         }
                         if (gpState.IsButtonDown(Buttons.RightShoulder) || keyState.IsKeyDown(gpRB))
                         {
-                            bChode = true;
+                            bChange = true;
                             上d += -1f;
                         }
                     }
@@ -1607,12 +1602,12 @@ namespace torbelix
                     {
                         if (gpState.IsButtonDown(Buttons.LeftShoulder) || keyState.IsKeyDown(gpLB))
                         {
-                            bChode = true;
+                            bChange = true;
                             下w += 1f;
                         }
                         if (gpState.IsButtonDown(Buttons.RightShoulder) || keyState.IsKeyDown(gpRB))
                         {
-                            bChode = true;
+                            bChange = true;
                             上w += 1f;
                         }
 
@@ -1622,7 +1617,7 @@ namespace torbelix
                             (keyState.IsKeyDown(gpDpadLeft) && keyState.IsKeyUp(gpLB) && keyState.IsKeyUp(gpRB) && 前keyState.IsKeyUp(gpDpadLeft))
                            )
                         {
-                            bChode = true;
+                            bChange = true;
                             h += def_h;
                             階数++;
                         }
@@ -1633,12 +1628,12 @@ namespace torbelix
                     {
                         if (gpState.IsButtonDown(Buttons.LeftShoulder) || keyState.IsKeyDown(gpLB))
                         {
-                            bChode = true;
+                            bChange = true;
                             下w += -1f;
                         }
                         if (gpState.IsButtonDown(Buttons.RightShoulder) || keyState.IsKeyDown(gpRB))
                         {
-                            bChode = true;
+                            bChange = true;
                             上w += -1f;
                         }
 
@@ -1646,14 +1641,14 @@ namespace torbelix
                             (keyState.IsKeyDown(gpDpadRight) && keyState.IsKeyUp(gpLB) && keyState.IsKeyUp(gpRB) && 前keyState.IsKeyUp(gpDpadRight))
                            )
                         {
-                            bChode = true;
+                            bChange = true;
                             h -= def_h;
                             階数--;
                         }
                         
                     }
 
-                        if (bChode )
+                        if (bChange )
                         {
                             m_地形.ビル[i選択ビル].Initialize(graphics,true, 上w, 上d, 下w, 下d, h, 階数);
                             
@@ -1983,14 +1978,14 @@ namespace torbelix
 
 
                 //--unitA-----------------------------------------------------------
-                unitA.RotateZ_Roll((float)( unitA.angZ * v2.X));
+                unitA.RotateZ_Roll(unitA.angZ * v2.X);
                 if (b上下リバース)
                 {
-                    unitA.RotateX_Pitch((float)(unitA.angX * v2.Y));
+                    unitA.RotateX_Pitch(unitA.angX * v2.Y);
                 }
                 else
                 {
-                    unitA.RotateX_Pitch((float)(-unitA.angX * v2.Y));
+                    unitA.RotateX_Pitch(-unitA.angX * v2.Y);
                 }
 
                 float yaw = 0f;
@@ -2005,7 +2000,7 @@ namespace torbelix
                     yaw -= fs;
                 }
 
-                unitA.RotateY_Yaw((float)(unitA.angY * yaw));
+                unitA.RotateY_Yaw(unitA.angY * yaw);
 
 
 
@@ -2083,9 +2078,7 @@ namespace torbelix
                     m_bJump = true;
                 }
 
-                float Sti = 0f;
-                Sti = 0f;
-                Sti = -ang * gpState.Triggers.Left;
+                float Sti = -ang * gpState.Triggers.Left;
                 Sti += ang * gpState.Triggers.Right;
                 if (keyState.IsKeyDown(gpLT))
                 {
@@ -2196,7 +2189,7 @@ namespace torbelix
                         // the unit walks off an edge.
                         旧pos = unitA.pos;
                         旧単位行列 = unitA.単位行列;
-                        xxx旧xxx使用配列判定ビルNo = 使用配列判定ビルNo;
+                        旧使用配列判定ビルNo = 使用配列判定ビルNo;
 
 
                         unitA.RotateY_Yaw(-unitA.angX * v2RS.X);
@@ -2308,19 +2301,19 @@ namespace torbelix
         /// </summary>
         public void 地形レイチェック()
         {
-            float? nullable = null;
+            float? レイ距離 = null;
 
             Vector3 v地球の中心 = unitA.pos;
             v地球の中心.Normalize();
             Ray ray = new Ray(unitA.pos, -v地球の中心);
 
             minRay = float.MaxValue;
-            nullable = ex色球.BoundingSphereレイ判定(ray);
+            レイ距離 = ex色球.BoundingSphereレイ判定(ray);
             float 球高度;
-            if (!(null == nullable))
+            if (!(null == レイ距離))
             {
-                minRay = (float)nullable;
-                球高度 = (float)nullable;
+                minRay = (float)レイ距離;
+                球高度 = (float)レイ距離;
                 tmpST = " 球高度:" + 球高度.ToString("F2");
             }
             float 高度 = unitA.pos.Length() - ex色球半径;
@@ -2331,12 +2324,12 @@ namespace torbelix
             // at the nearest one.
             for (int i = 0; i < m_地形.ビル.Length; i++)
             {
-                nullable = m_地形.ビル[i].外壁.レイ判定(ray);
-                if (!(null == nullable))
+                レイ距離 = m_地形.ビル[i].外壁.レイ判定(ray);
+                if (!(null == レイ距離))
                 {
-                    if (rayビルlen > nullable)
+                    if (rayビルlen > レイ距離)
                     {
-                        rayビルlen = (float)nullable;
+                        rayビルlen = (float)レイ距離;
                         レイチェックビルNo = i;
                         レイチェックビルlen = rayビルlen;
                         break;
@@ -2370,8 +2363,8 @@ namespace torbelix
                         {
                             continue;
                         }
-                        nullable = m_地形.ビル[i].外壁.レイ判定(rayG);
-                        if (!(null == nullable))
+                        レイ距離 = m_地形.ビル[i].外壁.レイ判定(rayG);
+                        if (!(null == レイ距離))
                         {
                             // 高さの有無にかかわらず
                             bビル隙間判定 = true;
@@ -2405,12 +2398,12 @@ namespace torbelix
                 // not beat the current minimum.
                 for (int k = y床階数; k >= 0; k--)
                 {
-                    nullable = m_地形.ビル[レイチェックビルNo].床.cubeSレイ判定(ray床, k);
-                    if (!(null == nullable))
+                    レイ距離 = m_地形.ビル[レイチェックビルNo].床.cubeSレイ判定(ray床, k);
+                    if (!(null == レイ距離))
                     {
-                        if (minRay > nullable)
+                        if (minRay > レイ距離)
                         {
-                            minRay = (float)nullable;
+                            minRay = (float)レイ距離;
                         }
                         else
                         {
@@ -2472,28 +2465,28 @@ namespace torbelix
             }
             //--------------------------------------
 
-            Vector3 v3GGG = グリッドpos - unitA.pos;
-            if (v3GGG.X > グリッド間隔2)
+            Vector3 グリッド差 = グリッドpos - unitA.pos;
+            if (グリッド差.X > グリッド間隔2)
             {
                 グリッドpos.X -= グリッド間隔;
             }
-            else if (v3GGG.X < -グリッド間隔2)
+            else if (グリッド差.X < -グリッド間隔2)
             {
                 グリッドpos.X += グリッド間隔;
             }
-            if (v3GGG.Y > グリッド間隔2)
+            if (グリッド差.Y > グリッド間隔2)
             {
                 グリッドpos.Y -= グリッド間隔;
             }
-            else if (v3GGG.Y < -グリッド間隔2)
+            else if (グリッド差.Y < -グリッド間隔2)
             {
                 グリッドpos.Y += グリッド間隔;
             }
-            if (v3GGG.Z > グリッド間隔2)
+            if (グリッド差.Z > グリッド間隔2)
             {
                 グリッドpos.Z -= グリッド間隔;
             }
-            else if (v3GGG.Z < -グリッド間隔2)
+            else if (グリッド差.Z < -グリッド間隔2)
             {
                 グリッドpos.Z += グリッド間隔;
             }

@@ -310,7 +310,7 @@ namespace torbelix
         /// Either wireframe lines or the cheapest draw is used for unselected buildings, chosen by
         /// the flag.
         /// </summary>
-        public void Drawビル編集2(GraphicsDeviceManager graphics, BasicEffect effect, Effect effect_simple, Effect EEEeffect2, Matrix view, Matrix proj, int i選択ビル, bool b非選択ビル線表示)
+        public void Drawビル編集2(GraphicsDeviceManager graphics, BasicEffect effect, Effect effect_simple, Effect effect2, Matrix view, Matrix proj, int i選択ビル, bool b非選択ビル線表示)
         {
             for (int i = 0; i < ビル.Length; i++)
             {
@@ -320,7 +320,7 @@ namespace torbelix
                 }
                 else if (b非選択ビル線表示)
                 {
-                    ビル[i].Drawライン(graphics, EEEeffect2, view, proj);
+                    ビル[i].Drawライン(graphics, effect2, view, proj);
                 }
                 else
                 {
