@@ -91,10 +91,10 @@ namespace torbelix
 				線数 = 0;
 				if (m_h > dh)
 				{
-					 // Integer division gives one ring per full 32 units. For example, h = 100
+					 // Truncating gives one ring per full 32 units. For example, h = 100
 					 // gives rings at 32, 64 and 96. When h is an exact multiple, such as 96, the
 					 // last ring lies at the top face.
-					 線数=((int)m_h) / 32;
+					 線数=(int)(m_h / dh);
 					 if (線数 > 31)
 					 {
 						 // The cap keeps the blue rings plus the optional red ring within the 160
