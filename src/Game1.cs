@@ -2154,14 +2154,14 @@ namespace torbelix
                     }
                     // The camera moves a tenth of the remaining gap each frame, and snaps once the
                     // gap is under 0.4.
-                    float ss = 基本カメラ距離調整 - カメラ_ユニット.len;
-                    if (0.4f > Math.Abs( ss ))
+                    float 距離差 = 基本カメラ距離調整 - カメラ_ユニット.len;
+                    if (0.4f > Math.Abs( 距離差 ))
                     {
                         カメラ_ユニット.len = 基本カメラ距離調整;
                     }
                     else
                     {
-                        カメラ_ユニット.len += ss / 10f;
+                        カメラ_ユニット.len += 距離差 / 10f;
                     }
                 }
                 Vector2 v2 = gpState.ThumbSticks.Left;
